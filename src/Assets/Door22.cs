@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Door22 : MonoBehaviour
+{
+    public BoxCollider2D mbc;
+    public Animator myanimator;
+    public GameObject gamecenter, ghost, Bill, Win;
+    public bool keyfound = false;
+    int i = 0;
+    // Start is called before the first frame update
+
+    void Start()
+    {
+        myanimator = GetComponent<Animator>();
+        mbc = GetComponent<BoxCollider2D>();
+        myanimator.SetBool("Open", false);
+        mbc.GetComponent<BoxCollider2D>().isTrigger = false;
+    }
+
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (i == 0)
+        {
+            if (keyfound)
+            {
+                mbc.GetComponent<BoxCollider2D>().isTrigger = true;
+                myanimator.SetBool("Open", true);
+                transform.position = (new Vector3(transform.position.x, transform.position.y, 1.1f));
+                i = 1;
+            }
+        }
+    }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+
+        if (keyfound && collision.gameObject.tag.Equals("Player"))
+        {
+            Debug.Log("finished");
+            Win.SetActive(true);
+            myanimator.SetBool("Open", false);
+            transform.position = (new Vector3(transform.position.x, transform.position.y, 1f));
+            ghost.GetComponent<Ghost21>().Endgame = true;
+            Bill.GetComponent<Player2>().Endgame = true;
+        }
+    }
+}
