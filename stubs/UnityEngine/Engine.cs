@@ -54,8 +54,8 @@ namespace UnityEngine
                     if ((a.isTrigger || b.isTrigger) && Math.Abs(pa.x - pb.x) < (a.size.x + b.size.x) / 2 && Math.Abs(pa.y - pb.y) < (a.size.y + b.size.y) / 2)
                         now.Add((a, b));
                 }
-            foreach (var (a, b) in now.Except(touching).ToList()) Send(a, b, "OnTriggerEnter2D");
-            foreach (var (a, b) in touching.Except(now).ToList()) Send(a, b, "OnTriggerExit2D");
+            foreach (var (a, b) in now.Except(touching)) Send(a, b, "OnTriggerEnter2D");
+            foreach (var (a, b) in touching.Except(now)) Send(a, b, "OnTriggerExit2D");
             touching = now;
         }
 
