@@ -61,8 +61,8 @@ namespace UnityEngine
 
         static void Send(Collider2D a, Collider2D b, string method)
         {
-            foreach (var script in a.gameObject.components.OfType<MonoBehaviour>()) Call(script, method, b);
-            foreach (var script in b.gameObject.components.OfType<MonoBehaviour>()) Call(script, method, a);
+            a.gameObject.SendMessage(method, b);
+            b.gameObject.SendMessage(method, a);
         }
 
         internal static IEnumerable<T> Active<T>() => GameObject.all.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>());
