@@ -16,6 +16,7 @@ public class GameTests
     {
         Console.SetOut(output);
         Player.harek = Player2.harek = false;
+        Time.deltaTime = 0.02f;
     }
 
     static GameObject Get(string name) => Program.Get(name);
@@ -159,6 +160,12 @@ public class GameTests
         Program.Play("none 35");
         Assert.False(Get("Alamat").activeSelf);
         Assert.Equal(new Vector2(-1.6f, 0), Velocity(ghost));
+        Time.deltaTime = 0.12f;
+        Program.Play("UpArrow 1");
+        Time.deltaTime = 0.02f;
+        Program.Play("none 10");
+        Assert.False(Get("Alamat").activeSelf);
+        Assert.Equal(-1.6f, Velocity(ghost).y);
     }
 
     [Theory]
@@ -202,12 +209,16 @@ public class GameTests
         Play("Lvl1", "RightArrow 100", "LeftArrow 75");
         AssertDoor("Door", false);
         Assert.False(Get("Win").activeSelf);
+        Play("Lvl1", "RightArrow 200", "UpArrow 38", "DownArrow 30", "UpArrow 30");
+        AssertDoor("Door", false);
+        Play("Lvl1", "RightArrow 200", "DownArrow 50", "UpArrow 20", "DownArrow 20");
+        AssertDoor("Door", false);
     }
 
     [Fact]
     public void Lvl2_exit_stays_shut_with_two_keys_and_opens_with_three_to_win()
     {
-        Play("Lvl2", "RightArrow 176", "UpArrow 45", "DownArrow 103", "RightArrow 59", "UpArrow 35");
+        Play("Lvl2", "RightArrow 176", "UpArrow 45", "DownArrow 30", "UpArrow 30", "DownArrow 103", "RightArrow 59", "UpArrow 35", "DownArrow 35", "UpArrow 35");
         AssertDoor("Door21", false);
         Assert.True(Get("Icon22").activeSelf && Get("Icon21").activeSelf);
         Program.Play("RightArrow 200");
@@ -220,6 +231,9 @@ public class GameTests
         Program.Play("RightArrow 83");
         Assert.True(Get("Win").activeSelf);
         Assert.True(Get("Bill2").GetComponent<Player2>().Endgame);
+        Play("Lvl2", "RightArrow 235", "DownArrow 59", "RightArrow 118", "UpArrow 35", "DownArrow 35");
+        Assert.True(Get("Icon23").activeSelf);
+        AssertDoor("Door22", false);
     }
 
     [Fact]

@@ -136,14 +136,14 @@ public class Ghost : MonoBehaviour
                     flip();
                     flipp = false;
                 }
-                if (oni == 5 && EnemyInRange())
+                if (oni >= 5 && EnemyInRange())
                 {
                     Alamat.SetActive(false);
                     movementspeed = 1.6f;
                     chase = true;
                     KillRange();
                 }
-                if (oni == 5 && !EnemyInRange())
+                if (oni >= 5 && !EnemyInRange())
                 {
                     did = false;
                     Alamat.SetActive(false);

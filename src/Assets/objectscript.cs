@@ -33,6 +33,7 @@ public class objectscript : MonoBehaviour
             counter++;
             canvasobject.SetActive(true);
             GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+            GetComponent<Collider2D>().enabled = false;
         }
     }
 }

@@ -28,6 +28,7 @@ public class objectscript2 : MonoBehaviour
             canvasobject.SetActive(true);
             Otherobject.GetComponent<objectscript>().counter++;
             GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+            GetComponent<Collider2D>().enabled = false;
         }
     }
 }

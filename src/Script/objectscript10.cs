@@ -34,6 +34,7 @@ public class objectscript21 : MonoBehaviour
             Otherobject.GetComponent<objectscript22>().counter++;
             Debug.Log("object3found");
             this.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+            this.GetComponent<Collider2D>().enabled = false;
         }
 
     }

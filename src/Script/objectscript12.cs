@@ -44,6 +44,7 @@ public class objectscript22 : MonoBehaviour
            
             Debug.Log("object 1 found");
             this.GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+            this.GetComponent<Collider2D>().enabled = false;
         }
         
     }

@@ -34,6 +34,7 @@ public class objectscript23 : MonoBehaviour
             Otherobject.GetComponent<objectscript22>().counter++;
             Debug.Log("object2 found");
             GetComponent<SpriteRenderer>().color = new Color(0, 0, 0, 0);
+            GetComponent<Collider2D>().enabled = false;
         }
 
     }

@@ -44,7 +44,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var boxes = Active<BoxCollider2D>().ToList();
+            var boxes = Active<BoxCollider2D>().Where(box => box.enabled).ToList();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)

@@ -62,7 +62,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime => 0.02f;
+        public static float deltaTime = 0.02f;
     }
 
     public static class Debug
@@ -156,7 +156,7 @@ namespace UnityEngine
 
     public class Collider2D : Component
     {
-        public bool isTrigger;
+        public bool isTrigger, enabled = true;
     }
 
     public class BoxCollider2D : Collider2D
