@@ -56,7 +56,7 @@ public static class Program
         var camera = Get("Camera").transform;
         return Engine.scene + " | player " + player.transform.position + " stamina " + Get("Stamina").GetComponent<Slider>().value
             + " facing " + string.Join(" ", new[] { "Up", "Down", "Left", "Right", "Upstay", "Downstay", "Leftstay", "Rightstay" }.Where(animator.GetBool))
-            + ((Engine.scene == "Lvl1" ? Player.harek : Player2.harek) ? " moving" : " still")
+            + ((Engine.scene == "Lvl1" ? Player.moving : Player2.moving) ? " moving" : " still")
             + " | ghost " + (Get("Ghost") ?? Get("Ghost21")).transform.position
             + " | shown:" + string.Concat(GameObject.all.Where(o => o.activeSelf && (o.name.StartsWith("Icon") || o.name is "Alamat" or "Win" or "Gameover")).Select(o => " " + o.name))
             + string.Concat(GameObject.all.Where(o => o.name.StartsWith("Door")).Select(o => " | " + o.name + " Open=" + o.GetComponent<Animator>().GetBool("Open") + " trigger=" + o.GetComponent<BoxCollider2D>().isTrigger))

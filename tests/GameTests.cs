@@ -15,7 +15,7 @@ public class GameTests
     public GameTests()
     {
         Console.SetOut(output);
-        Player.harek = Player2.harek = false;
+        Player.moving = Player2.moving = false;
         Time.deltaTime = 0.02f;
     }
 
@@ -64,14 +64,14 @@ public class GameTests
         Play("Lvl1", "RightArrow 50");
         var animator = Get("Bill").GetComponent<Animator>();
         Assert.Equal(-1, At("Bill").x, 3);
-        Assert.True(animator.GetBool("Right") && Player.harek);
+        Assert.True(animator.GetBool("Right") && Player.moving);
         Assert.Equal(0.56f, Get("Flashlight").transform.localPosition.x);
         Program.Play("none 1");
         Assert.True(animator.GetBool("Rightstay"));
-        Assert.False(Player.harek);
+        Assert.False(Player.moving);
         Play("Lvl2", "UpArrow 50");
         Assert.Equal(1.7, At("Bill2").y, 3);
-        Assert.True(Get("Bill2").GetComponent<Animator>().GetBool("Up") && Player2.harek);
+        Assert.True(Get("Bill2").GetComponent<Animator>().GetBool("Up") && Player2.moving);
     }
 
     [Theory]

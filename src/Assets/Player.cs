@@ -7,15 +7,15 @@ public class Player : MonoBehaviour
     private Rigidbody2D myrigidbody;
     [SerializeField] public float movementspeed;
     private bool facingright = true;
-    public static bool harek = false;
+    public static bool moving = false;
     private bool keybutton = true;
     public GameObject light;
     public bool Endgame;
     public Slider sld;
     public AudioSource myaudiosource;
     public AudioClip walk;
-    int ghovat = 100;
-    float timer, limit = 0.15f, limit2 = 0.01f;
+    int stamina = 100;
+    float timer, limit = 0.15f, drainlimit = 0.01f;
     int tmp = 0;
     // Start is called before the first frame update
     void Start()
@@ -28,29 +28,29 @@ public class Player : MonoBehaviour
     {
         if (Endgame == false)
         {
-            sld.value = ghovat;
+            sld.value = stamina;
             movementspeed = 2f;
             if (Input.GetKey(KeyCode.LeftShift))
             {
-                if (ghovat <= 10 && ghovat > 0)
+                if (stamina <= 10 && stamina > 0)
                 {
                     timer += Time.deltaTime;
-                    if (timer >= limit2)
+                    if (timer >= drainlimit)
                     {
                         tmp += (int)timer;
-                        ghovat--;
-                        sld.value = ghovat;
+                        stamina--;
+                        sld.value = stamina;
                         timer = 0f;
                     }
                 }
             }
-            if (Input.GetKey(KeyCode.LeftShift) && ghovat > 10)
+            if (Input.GetKey(KeyCode.LeftShift) && stamina > 10)
             {
                 timer += Time.deltaTime;
-                if (timer >= limit2)
+                if (timer >= drainlimit)
                 {
                     tmp += (int)timer;
-                    ghovat--;
+                    stamina--;
                     timer = 0f;
                 }
                 movementspeed = 4;
@@ -61,9 +61,9 @@ public class Player : MonoBehaviour
                 if (timer >= limit)
                 {
                     tmp += (int)timer;
-                    if (ghovat < 100)
+                    if (stamina < 100)
                     {
-                        ghovat++;
+                        stamina++;
                     }
                     timer = 0f;
                 }
@@ -71,7 +71,7 @@ public class Player : MonoBehaviour
         }
         else
         {
-            harek = false;
+            moving = false;
         }
     }
     void FixedUpdate()
@@ -150,7 +150,7 @@ public class Player : MonoBehaviour
                     myanimator.SetBool("Upstay", false);
                     myanimator.SetBool("Downstay", false);
                 }
-                harek = false;
+                moving = false;
             }
             else
             {
@@ -158,7 +158,7 @@ public class Player : MonoBehaviour
                 myanimator.SetBool("Rightstay", false);
                 myanimator.SetBool("Upstay", false);
                 myanimator.SetBool("Downstay", false);
-                harek = true;
+                moving = true;
             }
         }
         else

@@ -29,7 +29,7 @@ public class ShakeBehavior : MonoBehaviour
 	}
 	void Update()
     {
-		if (Player2.harek || Player.harek)
+		if (Player2.moving || Player.moving)
         {
                 float amount = UnityEngine.Random.Range(-0.25f, 0.25f);
                 cmp.transform.Rotate(0, 0, amount);

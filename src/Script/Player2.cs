@@ -8,7 +8,7 @@ public class Player2 : MonoBehaviour
     private Rigidbody2D myrigidbody;
     [SerializeField]
     public float movementspeed;
-    public static bool harek = false;
+    public static bool moving = false;
     private float timer;
     public GameObject light;
     public bool Endgame;
@@ -16,9 +16,9 @@ public class Player2 : MonoBehaviour
     public AudioSource myaudiosource;
     public AudioClip walk;
     bool keybutton = true;
-    int ghovat = 100;
+    int stamina = 100;
     float limit = 0.15f;
-    float limit2 = 0.01f;
+    float drainlimit = 0.01f;
     int tmp = 0;
 
     void Start()
@@ -34,26 +34,26 @@ public class Player2 : MonoBehaviour
 
         if (!Endgame)
         {
-            sld.value = ghovat;
+            sld.value = stamina;
             movementspeed = 1.7f;
-            if (Input.GetKey(KeyCode.LeftShift) && ghovat <= 10 && ghovat > 0)
+            if (Input.GetKey(KeyCode.LeftShift) && stamina <= 10 && stamina > 0)
             {
                 timer += Time.deltaTime;
-                if(timer >= limit2)
+                if(timer >= drainlimit)
                 {
                     tmp += (int)timer;
-                    ghovat--;
-                    sld.value = ghovat;
+                    stamina--;
+                    sld.value = stamina;
                     timer = 0;
                 }
             }
-          if (Input.GetKey(KeyCode.LeftShift) && ghovat > 10)
+          if (Input.GetKey(KeyCode.LeftShift) && stamina > 10)
             {
                 timer += Time.deltaTime;
-                if (timer >= limit2)
+                if (timer >= drainlimit)
                 {
                     tmp += (int)timer;
-                    ghovat--;
+                    stamina--;
                     timer = 0;
                 }
                 movementspeed = 2.9f;
@@ -64,9 +64,9 @@ public class Player2 : MonoBehaviour
                 if (timer >= limit)
                 {
                     tmp += (int)timer;
-                    if (ghovat < 100)
+                    if (stamina < 100)
                     {
-                        ghovat++;
+                        stamina++;
                     }
                     timer = 0;
                 }
@@ -74,7 +74,7 @@ public class Player2 : MonoBehaviour
         }
         else
         {
-            harek = false;
+            moving = false;
         }
 
 
@@ -160,7 +160,7 @@ public class Player2 : MonoBehaviour
                     myanimator.SetBool("Downstay", false);
                 }
 
-                harek = false;
+                moving = false;
              
             }
             else
@@ -170,7 +170,7 @@ public class Player2 : MonoBehaviour
                 myanimator.SetBool("Rightstay", false);
                 myanimator.SetBool("Upstay", false);
                 myanimator.SetBool("Downstay", false);
-                harek = true;
+                moving = true;
             }
         }
 
