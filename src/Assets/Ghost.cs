@@ -19,9 +19,9 @@ public class Ghost : MonoBehaviour
     public bool Endgame = false;
     public AudioSource ghostaudiosource;
     public AudioClip nani;
-    int oni = 0;
+    int alertcount = 0;
     private bool playonce = true;
-    bool did =  false;
+    bool spotted =  false;
     float timer;
     float limit=0.1f;
     bool onam=false;
@@ -75,20 +75,20 @@ public class Ghost : MonoBehaviour
             {
                 if (!chase)
                 {
-                    did = true;
+                    spotted = true;
                     movementspeed = 0;
                 }
             }
-            if (did)
+            if (spotted)
             {
                 Alamat.SetActive(true);
                 timer += Time.deltaTime;
                 if (timer >= limit)
                 {
-                    oni++;
+                    alertcount++;
                     timer = 0;
                 }
-                Debug.Log(oni);
+                Debug.Log(alertcount);
             }
             if (chase)
             {
@@ -136,16 +136,16 @@ public class Ghost : MonoBehaviour
                     flip();
                     flipp = false;
                 }
-                if (oni >= 5 && EnemyInRange())
+                if (alertcount >= 5 && EnemyInRange())
                 {
                     Alamat.SetActive(false);
                     movementspeed = 1.6f;
                     chase = true;
                     KillRange();
                 }
-                if (oni >= 5 && !EnemyInRange())
+                if (alertcount >= 5 && !EnemyInRange())
                 {
-                    did = false;
+                    spotted = false;
                     Alamat.SetActive(false);
                     movementspeed = 1.6f;
                 }
@@ -187,7 +187,7 @@ public class Ghost : MonoBehaviour
     }
     void FixedUpdate()
     {
-            if (did)
+            if (spotted)
             {
                 if (playonce)
                 {
