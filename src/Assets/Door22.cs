@@ -6,7 +6,7 @@ public class Door22 : MonoBehaviour
     public Animator myanimator;
     public GameObject gamecenter, ghost, Bill, Win;
     public bool keyfound = false;
-    int i = 0;
+    int opened = 0;
     // Start is called before the first frame update
 
     void Start()
@@ -21,14 +21,14 @@ public class Door22 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (i == 0)
+        if (opened == 0)
         {
             if (keyfound)
             {
                 mbc.GetComponent<BoxCollider2D>().isTrigger = true;
                 myanimator.SetBool("Open", true);
                 transform.position = (new Vector3(transform.position.x, transform.position.y, 1.1f));
-                i = 1;
+                opened = 1;
             }
         }
     }
