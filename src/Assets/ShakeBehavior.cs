@@ -33,19 +33,19 @@ public class ShakeBehavior : MonoBehaviour
         {
                 float amount = UnityEngine.Random.Range(-0.25f, 0.25f);
                 cmp.transform.Rotate(0, 0, amount);
-				biah(amount * -1);
+				SwayBack(amount * -1);
 		}
         else
         {
 			cmp.transform.rotation = Quaternion.Euler(0, 0, 0);
         }
     }
-	void biah(float ali)
+	void SwayBack(float amount)
     {
 		timer += Time.deltaTime;
 		if (timer >= limit)
 		{
-			cmp.transform.Rotate(0, 0, 2 * ali);
+			cmp.transform.Rotate(0, 0, 2 * amount);
 			timer = 0f;
 		}
 	}
