@@ -4,7 +4,7 @@ public class Camera2 : MonoBehaviour
 {
     [SerializeField] private float xmax, ymax, xmin, ymin;
     private Transform target;
-    float a=2;
+    float offset=2;
     // Start is called before the first frame update
     void Start()
     {
@@ -14,6 +14,6 @@ public class Camera2 : MonoBehaviour
     // Update is called once per frame
     void LateUpdate()
     {
-        transform.position = new Vector3(Mathf.Clamp(target.position.x + a, xmin, xmax), Mathf.Clamp(target.position.y, ymin, ymax), transform.position.z);
+        transform.position = new Vector3(Mathf.Clamp(target.position.x + offset, xmin, xmax), Mathf.Clamp(target.position.y, ymin, ymax), transform.position.z);
     }
 }

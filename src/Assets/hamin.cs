@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class hamin : MonoBehaviour
 {
     float timer;
-    int ham=0;
+    int seconds=0;
     float limit = 1f;
     // Start is called before the first frame update
     void Start()
@@ -19,9 +19,9 @@ public class hamin : MonoBehaviour
         if(timer >= limit)
         {
             timer = 0;
-            ham++;
+            seconds++;
         }
-        if(ham == 12)
+        if(seconds == 12)
         {
             SceneManager.LoadScene("Lvl1");
         }
