@@ -24,7 +24,7 @@ void Update()
         {
             if (keyfound)
             {
-                mbc.GetComponent<BoxCollider2D>().isTrigger = true;
+                mbc.isTrigger = true;
                 myanimator.SetBool("Open", true);
                 transform.position = (new Vector3(transform.position.x, transform.position.y, 1.1f));
                 opened = 1;
@@ -35,7 +35,7 @@ void Update()
     {
         if (collision.gameObject.tag.Equals("Player"))
         {
-            mbc.GetComponent<BoxCollider2D>().isTrigger = false;
+            mbc.isTrigger = false;
             myanimator.SetBool("Open", false);
             transform.position = (new Vector3(transform.position.x, transform.position.y, 2.1f));
         }

@@ -24,7 +24,7 @@ public class Door21 : MonoBehaviour
         {
             if (keyfound)
             {
-                mbc.GetComponent<BoxCollider2D>().isTrigger = true;
+                mbc.isTrigger = true;
                 myanimator.SetBool("Open", true);
                 transform.position = (new Vector3(transform.position.x, transform.position.y, 1.1f));
                 opened = 1;
@@ -36,7 +36,7 @@ public class Door21 : MonoBehaviour
         if (collision.gameObject.tag.Equals("Player"))
         {
             Debug.Log("gooz");
-            mbc.GetComponent<BoxCollider2D>().isTrigger = false;
+            mbc.isTrigger = false;
             myanimator.SetBool("Open", false);
             transform.position = (new Vector3(transform.position.x, transform.position.y, 2.1f));
         }

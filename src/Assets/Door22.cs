@@ -14,7 +14,7 @@ public class Door22 : MonoBehaviour
         myanimator = GetComponent<Animator>();
         mbc = GetComponent<BoxCollider2D>();
         myanimator.SetBool("Open", false);
-        mbc.GetComponent<BoxCollider2D>().isTrigger = false;
+        mbc.isTrigger = false;
     }
 
 
@@ -25,7 +25,7 @@ public class Door22 : MonoBehaviour
         {
             if (keyfound)
             {
-                mbc.GetComponent<BoxCollider2D>().isTrigger = true;
+                mbc.isTrigger = true;
                 myanimator.SetBool("Open", true);
                 transform.position = (new Vector3(transform.position.x, transform.position.y, 1.1f));
                 opened = 1;
